@@ -5,6 +5,7 @@ using RoR2.Skills;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using System.Threading.Tasks;
+using EntityStates.VoidRaidCrab.Weapon;
 
 namespace AugmentedVoidReaver
 {
@@ -58,17 +59,19 @@ namespace AugmentedVoidReaver
                 crit = self.characterBody.RollCrit()
             });
 
-            // The second blast lands 1000 ms later at the same point; the await resumes outside
-            // the entity state, so self may already have exited or been destroyed by then.
-            await Task.Delay(1000);
-
-            ProjectileManager.instance.FireProjectile(new FireProjectileInfo() {
-                projectilePrefab = new EntityStates.VoidRaidCrab.Weapon.FireMultiBeamFinale().projectilePrefab,
+            FireProjectileInfo finale = new FireProjectileInfo() {
+                projectilePrefab = ((FireMultiBeamFinale)EntityStateCatalog.InstantiateState(typeof(FireMultiBeamFinale))).projectilePrefab,
                 position = point,
                 owner = self.gameObject,
                 damage = self.damageStat * EntityStates.NullifierMonster.FirePortalBomb.damageCoefficient,
                 crit = Util.CheckRoll(self.critStat, self.characterBody.master)
-            });
+            };
+
+            // The second blast lands 1000 ms later at the same point; the await resumes outside
+            // the entity state, so self may already have exited or been destroyed by then.
+            await Task.Delay(1000);
+
+            ProjectileManager.instance.FireProjectile(finale);
             // Updated only after the delay, so a bomb fired within that second still measures
             // spacing against the older position.
             self.lastBombPosition = point;

@@ -90,14 +90,10 @@ namespace RoR2
         public SkillFamily skillFamily;
     }
 
-    public class CharacterMaster
-    {
-    }
-
     public class CharacterBody
     {
         public float crit;
-        public CharacterMaster master;
+        public object master;
         public bool RollCrit() => Util.CheckRoll(crit, master);
     }
 
@@ -107,9 +103,14 @@ namespace RoR2
         public int mask;
     }
 
+    public static class EntityStateCatalog
+    {
+        public static object InstantiateState(Type stateType) => new EntityStates.VoidRaidCrab.Weapon.FireMultiBeamFinale { projectilePrefab = new() { name = "FinaleBlast" } };
+    }
+
     public static class Util
     {
-        public static bool CheckRoll(float percentChance, CharacterMaster master) => new Random().NextDouble() * 100 < percentChance;
+        public static bool CheckRoll(float percentChance, object master) => new Random().NextDouble() * 100 < percentChance;
     }
 }
 
@@ -170,7 +171,7 @@ namespace EntityStates.NullifierMonster
         public Ray aimRay;
 
         public void OnEnter() {
-            (Hook.OnEnter ?? ((orig, self) => orig(self)))(self => { for (; self.bombsFired < portalBombCount; self.bombsFired++) self.FireBomb(self.aimRay); }, this);
+            Hook.OnEnter?.Invoke(self => { for (; self.bombsFired < portalBombCount; self.bombsFired++) self.FireBomb(self.aimRay); }, this);
         }
 
         public void FireBomb(Ray fireRay) => Hook.FireBomb?.Invoke((self, ray) => { }, this, fireRay);
@@ -181,7 +182,7 @@ namespace EntityStates.VoidRaidCrab.Weapon
 {
     public class FireMultiBeamFinale
     {
-        public GameObject projectilePrefab = new() { name = "FinaleBlast" };
+        public GameObject projectilePrefab;
     }
 }
 

@@ -1,4 +1,3 @@
-using EntityStates.NullifierMonster;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using Xunit;
@@ -8,8 +7,9 @@ public class PluginTests
     static PluginTests() => new AugmentedVoidReaver.AugmentedVoidReaver().Awake();
 
     static string[] Fire(Vector3 direction) {
-        var state = new FirePortalBomb { aimRay = new Ray { origin = new(0, 10, 0), direction = direction } };
+        var state = new EntityStates.NullifierMonster.FirePortalBomb { aimRay = new() { origin = new(0, 10, 0), direction = direction } };
         state.OnEnter();
+        state.characterBody = null;
         System.Threading.Thread.Sleep(1500);
         return RoR2.Projectile.ProjectileManager.instance.fired.FindAll(p => p.owner == state.gameObject).ConvertAll(p => p.projectilePrefab.name + p.position).ToArray();
     }
