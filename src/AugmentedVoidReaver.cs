@@ -41,13 +41,13 @@ namespace AugmentedVoidReaver
             if (!Physics.Raycast(fireRay, out hitInfo, EntityStates.NullifierMonster.FirePortalBomb.maxDistance, LayerIndex.world.mask)) return;
 
             Vector3 point = hitInfo.point;
-            Vector3 vector3 = point - self.lastBombPosition;
+            Vector3 offset = point - self.lastBombPosition;
 
             // Only from the second bomb on: a hit closer than the minimum spacing is pushed out
             // along the offset from the last bomb; a zero offset normalizes to zero and leaves the
             // point unmoved.
-            if ((double) self.bombsFired > 0 && (double) vector3.sqrMagnitude < (double) EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs * (double) EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs) 
-            point += vector3.normalized * EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs;
+            if ((double) self.bombsFired > 0 && (double) offset.sqrMagnitude < (double) EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs * (double) EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs) 
+            point += offset.normalized * EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs;
 
             ProjectileManager.instance.FireProjectile(new FireProjectileInfo() {
                 projectilePrefab = EntityStates.NullifierMonster.FirePortalBomb.portalBombProjectileEffect,
