@@ -46,7 +46,7 @@ namespace AugmentedVoidReaver
             // Only from the second bomb on: a hit closer than the minimum spacing is pushed out
             // along the offset from the last bomb; a zero offset normalizes to zero and leaves the
             // point unmoved.
-            if ((double) self.bombsFired > 0 && (double) offset.sqrMagnitude < (double) EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs * (double) EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs) 
+            if (self.bombsFired > 0 && offset.sqrMagnitude < EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs * EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs) 
             point += offset.normalized * EntityStates.NullifierMonster.FirePortalBomb.minimumDistanceBetweenBombs;
 
             ProjectileManager.instance.FireProjectile(new FireProjectileInfo() {
